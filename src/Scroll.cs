@@ -194,9 +194,9 @@ public class Scroll : MonoBehaviour
     public void ScrollToPosition()
     {
         int tempIndex = -1;
-        // Chapter names are expected to be numeric; a non-numeric or empty name leaves tempIndex 0
-        // from TryParse, so the block still runs.
-        int.TryParse(tempNameScrollTo, out tempIndex);
+        // Chapter names are expected to be numeric; with no numeric target tempIndex stays -1 and
+        // the list is not moved.
+        if (!int.TryParse(tempNameScrollTo, out tempIndex)) tempIndex = -1;
 
         if (tempIndex > -1)
         {
