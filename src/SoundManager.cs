@@ -691,9 +691,9 @@ public class SoundManager : MonoBehaviour
 
     public static void StopOnObject(GameObject childSource)
     {
-        // Stop also depends on soundOn, so an effect still playing when sound is turned off is not
-        // stopped by this call.
-        if (childSource.GetComponent<AudioSource>() != null && soundOn)
+        // Stop does not depend on soundOn, so an effect still playing when sound is turned off can
+        // be stopped.
+        if (childSource.GetComponent<AudioSource>() != null)
         {
             childSource.GetComponent<AudioSource>().Stop();
         }
