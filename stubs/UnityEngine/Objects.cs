@@ -235,7 +235,7 @@ namespace UnityEngine
         public Vector2 sizeDelta;
         public Vector2 anchoredPosition;
 
-        public Rect rect => new Rect { width = sizeDelta.x, height = sizeDelta.y };
+        public Rect rect => new Rect { width = sizeDelta.x };
     }
 
     /// <summary>

@@ -30,14 +30,11 @@ namespace UnityEngine
         }
     }
 
-    public struct Quaternion
-    {
-        public float x, y, z, w;
-    }
+    public struct Quaternion { }
 
     public struct Rect
     {
-        public float width, height;
+        public float width;
     }
 
     public class RectOffset
