@@ -123,6 +123,7 @@ public class SoundManager : MonoBehaviour
         PlayerPrefs.SetInt("SoundOn", 0);
         PlayerPrefs.Save();
         CheckBackgroundMusic();
+        StopAllEffect();
     }
 
     public static void SoundOn()

@@ -54,7 +54,7 @@ public class SoundTests : EngineTest
     }
 
     [Fact]
-    public void SceneLoadKeepsOneSoundManagerAndStopsRingingEffectsEvenWithSoundOff()
+    public void SceneLoadKeepsOneSoundManagerAndStopsRingingEffectsAndStopWorksWithSoundOff()
     {
         Start();
         var manager = GameObject.Find("SoundManager");
@@ -63,12 +63,14 @@ public class SoundTests : EngineTest
         foreach (var name in names)
             SoundManager.SoundAction(name);
         var sources = names.Select(Source).ToList();
-        SoundManager.SoundOff();
 
         SceneManager.LoadScene(1);
         EngineLoop.Frame();
         Assert.Null(GameObject.Find("Canvas"));
         Assert.Equal(new[] { false, false, false, false, true }, sources.Select(s => s.isPlaying));
+        SoundManager.SoundOff();
+        SoundManager.SoundStopAction("Kiss");
+        Assert.False(sources[4].isPlaying);
 
         MenuScene.Build();
         var left = Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(SoundManager)));
