@@ -68,7 +68,7 @@ public class SoundManager : MonoBehaviour
             // and the default is saved.
             if (PlayerPrefs.HasKey("SoundOn"))
             {
-                soundOn = (PlayerPrefs.GetInt("SoundOn") == 0) ? false : true;
+                soundOn = PlayerPrefs.GetInt("SoundOn") != 0;
                 CheckBackgroundMusic();
             }
             else SoundOn();
