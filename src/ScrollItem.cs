@@ -26,7 +26,7 @@ public abstract class ScrollItem<T> : MonoBehaviour {
     {
         // Clears listeners first so a repeated setup never wires the click twice.
         but.onClick.RemoveAllListeners();
-        but.onClick.AddListener(new UnityAction(handleButton));
+        but.onClick.AddListener(handleButton);
     }
 
     void handleButton()
