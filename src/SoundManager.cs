@@ -205,30 +205,26 @@ public class SoundManager : MonoBehaviour
             // from Resources/Audio; a missing file gives a null clip.
             case "ClassroomQuiet":
                 {
-                    var tempClip = (AudioClip)Resources.Load("Audio/UcionicaTisina");
-                    GameObject.Find("Canvas").GetComponent<AudioSource>().clip = tempClip;
+                    GameObject.Find("Canvas").GetComponent<AudioSource>().clip = (AudioClip)Resources.Load("Audio/UcionicaTisina");
                     PlayOnObject(GameObject.Find("Canvas"));
                 }
                 break;
             case "PartyMusic":
                 {
-                    var tempClip = (AudioClip)Resources.Load("Audio/ZurkaMusic");
-                    GameObject.Find("Canvas").GetComponent<AudioSource>().clip = tempClip;
+                    GameObject.Find("Canvas").GetComponent<AudioSource>().clip = (AudioClip)Resources.Load("Audio/ZurkaMusic");
                     PlayOnObject(GameObject.Find("Canvas"));
                 }
                 break;
             case "SkolskoDvoriste":
                 {
                     // This resource path contains a space and must match the asset name exactly.
-                    var tempClip = (AudioClip)Resources.Load("Audio/Skolsko dvoriste");
-                    GameObject.Find("Canvas").GetComponent<AudioSource>().clip = tempClip;
+                    GameObject.Find("Canvas").GetComponent<AudioSource>().clip = (AudioClip)Resources.Load("Audio/Skolsko dvoriste");
                     PlayOnObject(GameObject.Find("Canvas"));
                 }
                 break;
             case "RockMusic":
                 {
-                    var tempClip = (AudioClip)Resources.Load("Audio/RockMus");
-                    GameObject.Find("Canvas").GetComponent<AudioSource>().clip = tempClip;
+                    GameObject.Find("Canvas").GetComponent<AudioSource>().clip = (AudioClip)Resources.Load("Audio/RockMus");
                     PlayOnObject(GameObject.Find("Canvas"));
                 }
                 break;
