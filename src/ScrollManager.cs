@@ -88,9 +88,8 @@ public class ScrollManager : MonoBehaviour {
         //moraju da se zavrse update u scroll-u da bi se pokrenuo nativni ads -//2sec za iOS - moze da bude i manje za android modele
         yield return null;
 
-        int tempIndexNative = GlobalVariables.GetLastUnlockSceneIndex();
         // The ad index is one past the last unlocked scene.
-        GameObject.Find("Canvas").GetComponent<NativeManager>().AddToScrollUI(this.gameObject, tempIndexNative + 1);//+1 Да поставиш фиксно да лупи сваки 2., а не поред последњег откљученог
+        GameObject.Find("Canvas").GetComponent<NativeManager>().AddToScrollUI(this.gameObject, GlobalVariables.GetLastUnlockSceneIndex() + 1);//+1 Да поставиш фиксно да лупи сваки 2., а не поред последњег откљученог
 
         // Repeated because the inserted ad shifts every later item's position.
         scroll.ScrollToLast();
