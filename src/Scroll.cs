@@ -202,8 +202,7 @@ public class Scroll : MonoBehaviour
         {
             float spacingDefault = transform.GetComponent<HorizontalLayoutGroup>().spacing;
 
-            float PaddingLeft = transform.GetComponent<HorizontalLayoutGroup>().padding.left;
-            float newPos = PaddingLeft;
+            float newPos = transform.GetComponent<HorizontalLayoutGroup>().padding.left;
 
             float halfCurentItem = 0;
             // Walks children in layout order, moving left by each item's width plus spacing until
